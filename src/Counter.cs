@@ -35,6 +35,7 @@ public class Counter : MonoBehaviour
         if (score >= 100)
         {
             // Runs every frame once the score reaches 100, so win() is called repeatedly.
+            Time.timeScale = 0f;
             FindObjectOfType<Message>().win();
         }
     }

@@ -151,7 +151,7 @@ public class IP : MonoBehaviour
                 string tag = ((int)transform.position.x).ToString() + (FindObjectOfType<Game>().storage[(int)transform.position.x] - 1).ToString();
                 if (!move2)
                     name = tag;
-                FindObjectOfType<Game>().particle[(int)transform.position.x, FindObjectOfType<Game>().storage[(int)transform.position.x] - 1] = this;
+                FindObjectOfType<Game>().particle[(int)transform.position.x, move2 ? positionY : FindObjectOfType<Game>().storage[(int)transform.position.x] - 1] = this;
                 
                 // destroy particles condition check
                 bool destroy = false;
@@ -196,11 +196,10 @@ public class IP : MonoBehaviour
                     FindObjectOfType<Game>().storage[i]--;
                     FindObjectOfType<Game>().storage[i + 1]--;
                     FindObjectOfType<Game>().storage[i + 2]--;
-                    // Find uses the float y converted to text, which only matches the integer
-                    // names while y is whole.
-                    DestroyImmediate(GameObject.Find((i + 1).ToString() + transform.position.y.ToString()));
-                    DestroyImmediate(GameObject.Find((i + 2).ToString() + transform.position.y.ToString()));
-                    DestroyImmediate(GameObject.Find(i.ToString() + transform.position.y.ToString()));
+                    // Find uses the whole row, as in the names given on landing.
+                    DestroyImmediate(GameObject.Find((i + 1).ToString() + ((int)transform.position.y).ToString()));
+                    DestroyImmediate(GameObject.Find((i + 2).ToString() + ((int)transform.position.y).ToString()));
+                    DestroyImmediate(GameObject.Find(i.ToString() + ((int)transform.position.y).ToString()));
                     FindObjectOfType<Game>().particle[i + 2, (int)transform.position.y] = null;
                     FindObjectOfType<Game>().particle[i + 1, (int)transform.position.y] = null;
                     FindObjectOfType<Game>().particle[i, (int)transform.position.y] = null;
@@ -224,7 +223,7 @@ public class IP : MonoBehaviour
                         if (x != (int)transform.position.x)
                         {
                             // let the rest of particle above the destroy particle move down
-                            for (int y = (int)transform.position.y + 1; y <= 5; y++)
+                            for (int y = (int)transform.position.y + 1; y < 5; y++)
                             {
                                 if (FindObjectOfType<Game>().particle[x, y] == null)
                                 {
@@ -238,6 +237,8 @@ public class IP : MonoBehaviour
                                     a.move2 = true;
                                     a.name = x.ToString() + (y - 1).ToString();
                                     a.positionY = (y - 1);
+                                    FindObjectOfType<Game>().particle[x, y - 1] = a;
+                                    FindObjectOfType<Game>().particle[x, y] = null;
                                 }
                             }
                         }

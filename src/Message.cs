@@ -36,8 +36,7 @@ public class Message : MonoBehaviour
         // show message for a while before changing scene
         if(time2 - time1 > 4 && changeScene)
         {
-            // Only runs after an ending message and with time stopped; a win does not stop time,
-            // so time2 stays equal to time1.
+            // Only runs after an ending message, once time has stopped.
             SceneManager.LoadScene(2);
         }
     }
