@@ -19,6 +19,7 @@ public class Debris : MonoBehaviour
         {
             // Debris touching the fighter from above is removed at once, without scoring.
             DestroyImmediate(gameObject);
+            return;
         }
         else if (distance <= 1.55f)
         {

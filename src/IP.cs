@@ -172,6 +172,9 @@ public class IP : MonoBehaviour
         if (type != 0)
         {
             int temp = FindObjectOfType<Game>().storage[(int)transform.position.x];
+            // a refalling particle under the top of its column checks the two beneath its own row
+            if (move2 && positionY + 1 < temp)
+                temp = positionY + 1;
             // Vertical match: this particle and the two beneath it, at rows temp-1, temp-3 and
             // temp-2.
             if (temp >=3 && type == FindObjectOfType<Game>().particle[(int)transform.position.x, (temp - 2)].type && type == FindObjectOfType<Game>().particle[(int)transform.position.x, (temp - 3)].type)

@@ -116,7 +116,7 @@ public class JobTests : Field
     public void ARowOfThreeVanishesAndTheParticlesAboveFallIntoTheGap()
     {
         Game game = NewGame();
-        IP[] column = { Drop(1, 1), Drop(2, 1), Drop(3, 1) };
+        IP[] column = { Drop(1, 1), Drop(2, 1), Drop(2, 1), Drop(3, 1) };
         IP[] row = { Drop(1, 3), Drop(1, 2) };
         foreach (IP red in new[] { column[0], row[0], row[1] })
         {
@@ -124,13 +124,13 @@ public class JobTests : Field
         }
         Assert.Equal(10, Find<Counter>().score);
         Assert.Equal(new[] { 1, 0, 0 }, Find<RGBcounter>().rgb);
-        Assert.Equal(new[] { 0, 2, 0, 0, 0 }, game.storage);
-        for (int y = 0; y < 2; y++)
+        Assert.Equal(new[] { 0, 3, 0, 0, 0 }, game.storage);
+        for (int y = 0; y < 3; y++)
         {
             Assert.Same(column[y + 1], game.particle[1, y]);
             Assert.Equal(y, (int)column[y + 1].transform.position.y);
         }
-        Assert.Null(game.particle[1, 2]);
+        Assert.Null(game.particle[1, 3]);
     }
 
     [Fact]

@@ -36,24 +36,27 @@ public class RuleTests : Field
     }
 
     [Fact]
-    public void ARowUnderAFullColumnLetsItFallOneRow()
+    public void ARowUnderAFullColumnLetsItAndTheNextColumnFallOneRow()
     {
         Game game = NewGame();
         int[] types = { 1, 2, 3, 1, 2 };
         IP[] column = new IP[5];
         for (int y = 0; y < 5; y++)
         {
-            column[y] = Drop(types[y], 1);
+            column[y] = Drop(types[y], 0);
         }
-        Drop(1, 0);
+        Drop(1, 1);
+        IP next = Drop(3, 1);
         Drop(1, 2);
         Play.Command("wait 200");
-        Assert.Equal(4, game.storage[1]);
+        Assert.Equal(4, game.storage[0]);
         for (int y = 0; y < 4; y++)
         {
-            Assert.Same(column[y + 1], game.particle[1, y]);
+            Assert.Same(column[y + 1], game.particle[0, y]);
             Assert.Equal(y, (int)column[y + 1].transform.position.y);
         }
+        Assert.Same(next, game.particle[1, 0]);
+        Assert.Equal(0, (int)next.transform.position.y);
     }
 
     [Fact]
