@@ -69,8 +69,7 @@ public class Debris : MonoBehaviour
         // Below y = 5 the column's stack height blocks; above it only the floor and walls apply.
         if (pos.y - 0.5 < 5)
         {
-            int orderNum = FindObjectOfType<Game>().getStorageNum((int)pos.x);
-            storageHight += orderNum;
+            storageHight += FindObjectOfType<Game>().getStorageNum((int)pos.x);
         }
 
         // A centre at x means half a unit each side must lie within the five columns 0 to 5.

@@ -13,7 +13,6 @@ public class Finish : MonoBehaviour
         totalScore = gameObject.GetComponent<Text>();
         // Reads the score that Message stores on win or loss; yields 0 if no game has finished
         // yet.
-        int sc = PlayerPrefs.GetInt("score");
-        totalScore.text = String.Format("{0:D1}", sc);
+        totalScore.text = String.Format("{0:D1}", PlayerPrefs.GetInt("score"));
     }
 }

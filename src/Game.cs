@@ -36,7 +36,7 @@ public class Game : MonoBehaviour
         if (passSecond > second)
         {
             // Every spawn drops from column centre 2.5 at the top of the field.
-            GameObject clone = (GameObject)Instantiate(Resources.Load(generateParticle(), typeof(GameObject)), new Vector2(2.5f, 11.5f), Quaternion.identity);
+            Instantiate(Resources.Load(generateParticle(), typeof(GameObject)), new Vector2(2.5f, 11.5f), Quaternion.identity);
             passSecond = 0;
         }
         passSecond += Time.deltaTime;
@@ -72,7 +72,7 @@ public class Game : MonoBehaviour
     void drawBorder()
     {
         // draw the border at y = 5 and y = 8
-        GameObject inst = (GameObject)Instantiate(Resources.Load("Space_Fighter", typeof(GameObject)), new Vector2(2.5f, 6.5f), Quaternion.identity);
+        Instantiate(Resources.Load("Space_Fighter", typeof(GameObject)), new Vector2(2.5f, 6.5f), Quaternion.identity);
 
         border1 = gameObject.AddComponent<LineRenderer>();
         border1.material = new Material(Shader.Find("GUI/Text Shader"));

@@ -154,9 +154,7 @@ public class IP : MonoBehaviour
                 FindObjectOfType<Game>().particle[(int)transform.position.x, move2 ? positionY : FindObjectOfType<Game>().storage[(int)transform.position.x] - 1] = this;
                 
                 // destroy particles condition check
-                bool destroy = false;
-                // destroy is passed by value, so the caller never sees it set.
-                destroyCondition(destroy);
+                destroyCondition(false);
 
                 // change move2 state
                 if (move2)
@@ -274,7 +272,6 @@ public class IP : MonoBehaviour
         float storageHight = 0;
         if (position.y - 0.5 < 5)
         {
-            int orderNum = FindObjectOfType<Game>().getStorageNum((int)position.x);
             // let particle continue move down storage when it is the first particle down destroy
             if (move2)
             {
@@ -283,7 +280,7 @@ public class IP : MonoBehaviour
             }
             else
             {
-                storageHight += orderNum;
+                storageHight += FindObjectOfType<Game>().getStorageNum((int)position.x);
             }
         }
 
