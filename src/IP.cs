@@ -33,13 +33,13 @@ public class IP : MonoBehaviour
             // let particles move
             Vector2 pos = new Vector2(Mathf.Round(transform.position.x), Mathf.Round(transform.position.y));
             float distance = (transform.position - FindObjectOfType<SpaceFighter>().transform.position).sqrMagnitude;
-            condition1(pos, distance);
-            overlay(distance);
+            collide(pos, distance);
+            moveDown(distance);
         }
     }
 
     // resolve the situation that particle collides with space fighter
-    void condition1(Vector2 position, float distance)
+    void collide(Vector2 position, float distance)
     {
         // Fighter contact below or level with the particle pushes it aside; contact from above
         // acts as a landing.
@@ -91,7 +91,7 @@ public class IP : MonoBehaviour
     }
 
     // let particle move down
-    void overlay(float distance)
+    void moveDown(float distance)
     {
         // Particles only fall while clear of the fighter, and at most once every 0.05 s.
         if (distance > 1.55f && Time.time - fall >= speed)
@@ -169,21 +169,21 @@ public class IP : MonoBehaviour
         // destroy particles under particle ionised at y(to avoid spreading)
         if (type != 0)
         {
-            int temp = FindObjectOfType<Game>().storage[(int)transform.position.x];
+            int height = FindObjectOfType<Game>().storage[(int)transform.position.x];
             // a refalling particle under the top of its column checks the two beneath its own row
-            if (move2 && positionY + 1 < temp)
-                temp = positionY + 1;
-            // Vertical match: this particle and the two beneath it, at rows temp-1, temp-3 and
-            // temp-2.
-            if (temp >=3 && type == FindObjectOfType<Game>().particle[(int)transform.position.x, (temp - 2)].type && type == FindObjectOfType<Game>().particle[(int)transform.position.x, (temp - 3)].type)
+            if (move2 && positionY + 1 < height)
+                height = positionY + 1;
+            // Vertical match: this particle and the two beneath it, at rows height-1, height-3 and
+            // height-2.
+            if (height >=3 && type == FindObjectOfType<Game>().particle[(int)transform.position.x, (height - 2)].type && type == FindObjectOfType<Game>().particle[(int)transform.position.x, (height - 3)].type)
             {
                 // Only two slots are freed here; this particle's slot is freed below when destroy
                 // stays true.
                 FindObjectOfType<Game>().storage[(int)transform.position.x] -= 2;
-                DestroyImmediate(GameObject.Find(((int)transform.position.x).ToString() + (temp - 3).ToString()));
-                DestroyImmediate(GameObject.Find(((int)transform.position.x).ToString() + (temp - 2).ToString()));
-                FindObjectOfType<Game>().particle[(int)transform.position.x, (temp - 3)] = null;
-                FindObjectOfType<Game>().particle[(int)transform.position.x, (temp - 2)] = null;
+                DestroyImmediate(GameObject.Find(((int)transform.position.x).ToString() + (height - 3).ToString()));
+                DestroyImmediate(GameObject.Find(((int)transform.position.x).ToString() + (height - 2).ToString()));
+                FindObjectOfType<Game>().particle[(int)transform.position.x, (height - 3)] = null;
+                FindObjectOfType<Game>().particle[(int)transform.position.x, (height - 2)] = null;
                 destroy = true;
             }
 
@@ -234,11 +234,11 @@ public class IP : MonoBehaviour
                                 {
                                     // Each particle above the gap is renamed one row lower and
                                     // refalls to that row via move2.
-                                    IP a = GameObject.Find(x.ToString() + y.ToString()).GetComponent<IP>();
-                                    a.move2 = true;
-                                    a.name = x.ToString() + (y - 1).ToString();
-                                    a.positionY = (y - 1);
-                                    FindObjectOfType<Game>().particle[x, y - 1] = a;
+                                    IP above = GameObject.Find(x.ToString() + y.ToString()).GetComponent<IP>();
+                                    above.move2 = true;
+                                    above.name = x.ToString() + (y - 1).ToString();
+                                    above.positionY = (y - 1);
+                                    FindObjectOfType<Game>().particle[x, y - 1] = above;
                                     FindObjectOfType<Game>().particle[x, y] = null;
                                 }
                             }
